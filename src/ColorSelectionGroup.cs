@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public delegate void OnColorSelected(Color a_color);
-
 public class ColorSelectionGroup : SingleSelectionGroup
 {
 	[Header ("Colors")]

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 
-public delegate void SimpleCallback();
-
 /// <summary>
 /// Multi-threaded flood fill over a texture's pixel array; workers share one queue and the task
 /// completes when the last worker leaves the pool.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public delegate void FloatCallback(float m_value);
-
 /// <summary>
 /// Stepper for a float value with +/- buttons and a typed field; the value is kept within min..max
 /// after every change.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public delegate void IntCallback(int m_value);
-
 /// <summary>
 /// Integer twin of the float stepper; steps are clamped to min..max (default 0..110).
 /// </summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using SmartLocalization;
 
-public delegate void PageSelectionCallBack(int m_pageIndex);
-
 /// <summary>
 /// Tab bar that selects one page at a time and shows the draw overlay only for tabs that ask for
 /// it.

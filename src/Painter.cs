@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
 
-public delegate void TextureCallBack(Texture2D m_tetxure, bool isFaceAvant);
-
 /// <summary>
 /// Paints burn colours onto a body chart with brush, eraser or flood fill and keeps a bounded undo
 /// history.

@@ -112,25 +112,25 @@ public class Ratio
 
     public decimal Get(int zone, bool isFront){
         switch (zone){
-            case(int)BodyZones.Head:
+            case(int)EBodyParts.HEAD:
                 return Head;
-            case (int)BodyZones.Neck:
+            case (int)EBodyParts.NECK:
                 return Neck;
-            case (int)BodyZones.Hands :
+            case (int)EBodyParts.HANDS :
                 return Hands;
-            case (int)BodyZones.Forearms :
+            case (int)EBodyParts.FOREARMS :
                 return Forearms;
-            case (int)BodyZones.Arms :
+            case (int)EBodyParts.ARMS :
                 return Arms;
-            case (int)BodyZones.Torso :
+            case (int)EBodyParts.TORSO :
                 return Torso;
-            case (int)BodyZones.Pelvis :
+            case (int)EBodyParts.PELVIS :
                 return Pelvis(isFront);
-            case (int)BodyZones.Thigh :
+            case (int)EBodyParts.THIGH :
                 return Thigh;
-            case (int)BodyZones.Calves :
+            case (int)EBodyParts.CALVES :
                 return Calves;
-            case (int)BodyZones.Foot :
+            case (int)EBodyParts.FOOT :
                 return Foot;
             // An unknown zone index weighs 0, so it adds nothing.
             default:
