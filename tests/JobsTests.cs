@@ -5,7 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job, through the scenes that the player builds, driven as a user's session.
+/// One test a job, and the sliders' rule for a value past the maximum, through the scenes that the
+/// player builds, driven as a user's session.
 /// Texture pixel (x, y) is at screen point (284 + 2x, 448 + 2y); the head band is rows 461 to 511.
 /// </summary>
 public class JobsTests : Session

@@ -11,19 +11,19 @@ public static class Scenes
 	/// <summary>
 	/// One colour a zone, in EBodyParts order.
 	/// </summary>
-	public static readonly Color[] zoneColors = {
+	static readonly Color[] zoneColors = {
 		new Color (1, 0, 0), new Color (0, 1, 0), new Color (0, 0, 1), new Color (1, 1, 0), new Color (1, 0, 1),
 		new Color (0, 1, 1), new Color (0.5f, 0, 0), new Color (0, 0.5f, 0), new Color (0, 0, 0.5f), new Color (0.5f, 0.5f, 0)
 	};
 
-	public static readonly Color firstDegreeColor = new Color (1, 0.92156863f, 0.015686275f);
-	public static readonly Color secondDegreeColor = new Color (1, 0.5f, 0);
-	public static readonly Color thirdDegreeColor = new Color (0.6f, 0, 0);
+	static readonly Color firstDegreeColor = new Color (1, 0.92156863f, 0.015686275f);
+	static readonly Color secondDegreeColor = new Color (1, 0.5f, 0);
+	static readonly Color thirdDegreeColor = new Color (0.6f, 0, 0);
 
 	/// <summary>
 	/// Texture row y (from the bottom) lies in zone 9 - y * 10 / 512: the head is rows 461 to 511.
 	/// </summary>
-	public static int ZoneOfRow (int a_y)
+	static int ZoneOfRow (int a_y)
 	{
 		return 9 - a_y * 10 / Painter.PaintTexHeight;
 	}
