@@ -24,8 +24,7 @@ public class JobsTests : Session
 		Player.Start ();
 		Do ("wait 4");
 		Assert.True (Shown ("Splash"));
-		for (int i = 0; i < 100 && !Shown ("TabResult"); ++i)
-			Player.Run (0);
+		Until (() => Shown ("TabResult"));
 		Assert.True (Shown ("TabResult"));
 	}
 

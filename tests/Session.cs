@@ -45,12 +45,17 @@ public abstract class Session : IDisposable
 	}
 
 	/// <summary>
-	/// Runs frames until the object shows the text, at most 100, since results come from threads.
+	/// Runs frames until the condition holds, at most 100, since results come from threads.
 	/// </summary>
+	protected static void Until (Func<bool> a_condition)
+	{
+		for (int i = 0; i < 100 && !a_condition (); ++i)
+			Player.Run (0);
+	}
+
 	protected static void Expect (string a_name, string a_text)
 	{
-		for (int i = 0; i < 100 && Get<Text> (a_name).text != a_text; ++i)
-			Player.Run (0);
+		Until (() => Get<Text> (a_name).text == a_text);
 		Assert.Equal (a_text, Get<Text> (a_name).text);
 	}
 }

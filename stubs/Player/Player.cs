@@ -126,7 +126,7 @@ public static class Player
 	}
 
 	/// <summary>
-	/// What the screen shows of an object: its text, its slider's value, or its image's colour.
+	/// What the screen shows of an object: its text, its input text, its slider's value, or its image's colour.
 	/// </summary>
 	static string Describe (GameObject a_go)
 	{
