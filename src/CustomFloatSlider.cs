@@ -9,7 +9,7 @@ public class CustomFloatSlider: MonoBehaviour
 	internal FloatCallback onValueChanged;
 
 	/// <summary>
-	/// Set by SetText, so the next slider event is skipped once and then cleared.
+	/// When set, the next slider event is skipped once and the flag cleared.
 	/// </summary>
 	private bool textHasChanged;
 
@@ -27,7 +27,7 @@ public class CustomFloatSlider: MonoBehaviour
 	public void OnValueChanged (float value)
 	{
 		if (!textHasChanged) {
-			// Steps up to the next 0.1 multiple above the value: 2.34 gives 2.4.
+			// Steps up to the next 0.1 multiple above the value: 2.34 gives 2.4, and 2.4 stays 2.4.
 			_value = RoundTo (slider.value, 0.1f);
 			if (!inputField.text.Equals (Value.ToString ()))
 			{
@@ -69,12 +69,11 @@ public class CustomFloatSlider: MonoBehaviour
 
 	private float RoundTo(float value, float to)
 	{
-		return value + (to - value % to);
+		return value + (to - value % to) % to;
 	}
 
 	private void SetText (string text)
 	{
-		textHasChanged = true;
 		inputField.text = text;
 	}
 }

@@ -178,16 +178,20 @@ public class FillTask
 			}
 
 			// A new thread is spawned only when the queue holds over 50 positions and fewer than 8
-			// workers exist; otherwise the position is queued.
-			if (_task._workersPool.Count < FillTask.THREAD_POOL_SIZE && _task._positionsToProcess.Count > 50)
+			// workers exist; otherwise the position is queued. The pool stays locked from the check
+			// to the spawn, so two workers cannot both pass it.
+			lock (_task._workersPool)
 			{
-				FillWorker fw = new FillWorker (_task, nextPos);
-			}
-			else
-			{
-				lock (_task._positionsToProcess)
+				if (_task._workersPool.Count < FillTask.THREAD_POOL_SIZE && _task._positionsToProcess.Count > 50)
 				{
-					_task._positionsToProcess.Enqueue (nextPos);
+					FillWorker fw = new FillWorker (_task, nextPos);
+				}
+				else
+				{
+					lock (_task._positionsToProcess)
+					{
+						_task._positionsToProcess.Enqueue (nextPos);
+					}
 				}
 			}
 		}

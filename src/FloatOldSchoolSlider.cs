@@ -57,10 +57,10 @@ public class FloatOldSchoolSlider : MonoBehaviour
 
 	public void OnEndEdit()
 	{
-		// Assumes the field holds a parseable number; text that is not a number throws here and
-		// leaves the value unchanged.
-		float value = float.Parse (editField.text);
-		_value = Mathf.Clamp (value, min, max);
+		// Text that is not a number keeps the stored value, and UpdateValue shows it again.
+		float value;
+		if (float.TryParse (editField.text, out value))
+			_value = Mathf.Clamp (value, min, max);
 		UpdateValue ();
 	}
 

@@ -54,10 +54,10 @@ public class IntOldSchoolSlider : MonoBehaviour
 
 	public void OnEndEdit()
 	{
-		// Text that is not an integer throws here; the stored value is only replaced after a
-		// successful parse.
-		int value = int.Parse (editField.text);
-		_value = Mathf.Clamp (value, min, max);
+		// Text that is not an integer keeps the stored value, and UpdateValue shows it again.
+		int value;
+		if (int.TryParse (editField.text, out value))
+			_value = Mathf.Clamp (value, min, max);
 		UpdateValue ();
 	}
 

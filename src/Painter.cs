@@ -115,6 +115,8 @@ public class Painter : EventTrigger
 
 	void UpdateTexture()
 	{
+		_paintedTexture.SetPixels(_workingData.color);
+		_paintedTexture.Apply();
 		if (_needsTextureUpdate)
 		{
 			// Only fill completion sets this flag, so a finished fill becomes one undo step.
@@ -122,8 +124,6 @@ public class Painter : EventTrigger
 		}
 		_needsTextureUpdate = false;
 		_needsToRecomputeAreas = true;
-		_paintedTexture.SetPixels(_workingData.color);
-		_paintedTexture.Apply();
 	}
 
 	public override void OnDrag(PointerEventData eventData)

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Text;
 
 public class TextFormatter {
 
@@ -37,12 +38,13 @@ public class TextFormatter {
         {
             var ch = chars[i];
 
-            // Every character outside ASCII letters and digits becomes "%" and its unpadded
-            // uppercase hex code: a space gives "%20", a newline gives "%A".
+            // Every character outside ASCII letters and digits becomes "%" and two uppercase hex
+            // digits for each of its UTF-8 bytes: a space gives "%20", a newline "%0A", "é" "%C3%A9".
             if (IsAlphaNumeric(ch))
                 yield return char.ToString(ch);
             else
-                yield return "%" + ((int)ch).ToString("X");
+                foreach (byte b in Encoding.UTF8.GetBytes(char.ToString(ch)))
+                    yield return "%" + b.ToString("X2");
         }
     }
 

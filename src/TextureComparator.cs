@@ -35,6 +35,11 @@ public class TextureComparator : MonoBehaviour
     Texture2D[] _masks;
 
     Texture2D _currentMask;
+
+    /// <summary>
+    /// Held by a running comparison, so comparisons run one at a time and a mask swap waits.
+    /// </summary>
+    object _comparisonLock = new object();
     
     internal Texture2D CurrentMask
     {
@@ -120,9 +125,8 @@ public class TextureComparator : MonoBehaviour
                 _currentMask = a_maskTexture;
             else
             {
-                // A swap waits while a running comparison holds the lock on the current mask
-                // object.
-                lock (_currentMask)
+                // A swap waits while a running comparison holds the lock.
+                lock (_comparisonLock)
                 {
                     _currentMask = a_maskTexture;
                 }
@@ -161,9 +165,13 @@ public class TextureComparator : MonoBehaviour
         _isFaceAvant = a_isFaceAvant;
         // Painted pixels are read on the calling thread before the worker starts.
         textureDatas.color = a_paintedTexture.GetPixels();
+        // The thread keeps its own copies of the painting, the mask and the face, since a later
+        // Process or SetMask replaces them before a queued comparison runs.
+        TextureWorkingData painted = textureDatas;
+        TextureWorkingData mask = maskDatas;
             // Each call starts its own thread, and the lock in StartComparator runs the
             // comparisons one at a time.
-            Thread treatmentThread = new Thread(StartComparator);
+            Thread treatmentThread = new Thread(() => StartComparator(painted, mask, a_isFaceAvant));
             treatmentThread.Start();
 
         return 1;
@@ -178,18 +186,18 @@ public class TextureComparator : MonoBehaviour
     /// <summary>
     /// Treatment method.
     /// </summary>
-    private void StartComparator()
+    private void StartComparator(TextureWorkingData a_painted, TextureWorkingData a_mask, bool a_isFaceAvant)
     {
-        lock (_currentMask)
+        lock (_comparisonLock)
         {
             InitTabs();
-            CompareTexture();
+            CompareTexture(a_painted, a_mask);
             ComputeZonesPercent();
             ComputeAllPercent();
 
             // The callback runs on the worker thread, so it must be assigned before Process and
             // its handlers must hand work back to the main thread.
-            onCompareFinished(new BurnedTextureData(_zonesPercent, _allPercent, _isFaceAvant));
+            onCompareFinished(new BurnedTextureData(_zonesPercent, _allPercent, a_isFaceAvant));
         }
     }
 
@@ -214,17 +222,17 @@ public class TextureComparator : MonoBehaviour
     /// <summary>
     /// Retrieving datas from the comparison mask / Painting mask.
     /// </summary>
-    private void CompareTexture()
+    private void CompareTexture(TextureWorkingData a_painted, TextureWorkingData a_mask)
     {
-        for (int x = 0; x < maskDatas.width; ++x)
+        for (int x = 0; x < a_mask.width; ++x)
         {
-            for (int y = 0; y < maskDatas.height; ++y)
+            for (int y = 0; y < a_mask.height; ++y)
             {
-                Color pixelMask = maskDatas.GetColorAtXY(x, y);
+                Color pixelMask = a_mask.GetColorAtXY(x, y);
                 // Mask pixels with zero alpha lie outside the body and are counted in no zone and
                 // not in the whole-body total.
                 if (pixelMask.a != 0)
-                    CheckablePixel(pixelMask, textureDatas.GetColorAtXY(x, y));
+                    CheckablePixel(pixelMask, a_painted.GetColorAtXY(x, y));
             }
         }
     }

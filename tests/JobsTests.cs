@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job, and the sliders' rule for a value past the maximum, through the scenes that the
-/// player builds, driven as a user's session.
+/// One test a job, and the sliders' rules for each change and a value past the maximum, through the
+/// scenes that the player builds, driven as a user's session.
 /// Texture pixel (x, y) is at screen point (284 + 2x, 448 + 2y); the head band is rows 461 to 511.
 /// </summary>
 public class JobsTests : Session
@@ -96,6 +96,8 @@ public class JobsTests : Session
 		Expect ("DrawPageResult", "52.1 % / 9 425 cm²");
 		Do ("click Clear", "click Undo");
 		Expect ("DrawPageResult", "52.0 % / 9 410 cm²");
+		Do ("click Zones", "click Fill", "down 540 1420", "click Brush", "down 540 908", "up 540 908", "click Undo");
+		Expect ("DrawPageResult", "55.5 % / 10 044 cm²");
 	}
 
 	[Fact]
@@ -194,7 +196,7 @@ public class JobsTests : Session
 	}
 
 	[Fact]
-	public void Sliders_take_a_typed_value_past_the_maximum_as_the_maximum ()
+	public void Sliders_take_each_change_and_a_typed_value_past_the_maximum_as_the_maximum ()
 	{
 		Do ("click Splash", "type AgeInput 300", "type ParklandInput 12");
 		Assert.Equal (new object[] { "110", 110, "10", 10f }, new object[] {
@@ -203,5 +205,7 @@ public class JobsTests : Session
 		});
 		Do ("type ParklandInput 4.25");
 		Assert.Equal ("4.3", Get<InputField> ("ParklandInput").text);
+		Do ("slide ParklandSlider 5", "slide ParklandSlider 1.6");
+		Assert.Equal (new object[] { "1.6", 1.6f }, new object[] { Get<InputField> ("ParklandInput").text, Get<CustomFloatSlider> ("ParklandSlider").Value });
 	}
 }

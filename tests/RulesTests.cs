@@ -1,3 +1,5 @@
+using System.Collections.Concurrent;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -73,6 +75,20 @@ public class RulesTests
 		Assert.Equal (0.25f, result.GetRatioZone (EBodyParts.TORSO, EBurnDegree.THIRD), 5);
 		Assert.Equal (0.75f, result.GetRatioZone (EBodyParts.TORSO, EBurnDegree.NO_BURNED), 5);
 		Assert.Equal (1 / 7f, result.GetRatioAll (EBurnDegree.FIRST), 5);
+
+		// A comparison queued behind a running one still reads its own painting and face.
+		ConcurrentQueue<BurnedTextureData> results = new ConcurrentQueue<BurnedTextureData> ();
+		using (ManualResetEventSlim running = new ManualResetEventSlim (), release = new ManualResetEventSlim ())
+		{
+			comparator.onCompareFinished = a_data => { running.Set (); release.Wait (10000); results.Enqueue (a_data); };
+			comparator.Process (Texture (paint), true);
+			Assert.True (running.Wait (10000));
+			comparator.Process (Texture (new Color[256 * 512]), false);
+			comparator.Process (Texture (paint), true);
+			release.Set ();
+			Assert.True (SpinWait.SpinUntil (() => results.Count == 3, 10000));
+		}
+		Assert.Equal (0f, results.Single (a_data => !a_data.IsFront).GetRatioAll (EBurnDegree.FIRST));
 	}
 
 	static Texture2D Texture (Color[] a_pixels)
@@ -123,7 +139,7 @@ public class RulesTests
 	[Fact]
 	public void Formatter_escapes_all_but_ascii_letters_and_digits_and_clamps_to_255 ()
 	{
-		Assert.Equal ("Br%FBl%E9%202%A", TextFormatter.EscapeNonAlphaNumChars ("Brûlé 2\n"));
+		Assert.Equal ("Br%C3%BBl%C3%A9%202%0A", TextFormatter.EscapeNonAlphaNumChars ("Brûlé 2\n"));
 		Assert.Equal (new string ('a', 255), TextFormatter.ClampMailto (new string ('a', 300)));
 		Assert.Equal ("short", TextFormatter.ClampMailto ("short"));
 	}

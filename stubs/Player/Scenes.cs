@@ -60,9 +60,6 @@ public static class Scenes
 		app.sliderParkland = parkland.gameObject.AddComponent<CustomFloatSlider> ();
 		app.sliderParkland.slider = parkland;
 		app.sliderParkland.inputField = Input ("ParklandInput", result, "4");
-		// The scene also wires the slider to OnValueChanged: the listener that Awake adds then runs
-		// second, and CustomFloatSlider's skip-once flag takes that second call.
-		parkland.onValueChanged.AddListener (app.sliderParkland.OnValueChanged);
 
 		app.burnResult = result.AddComponent<ResultBurnZone> ();
 		app.burnResult.resultFirstDegres = Label ("ResultFirst", result, "");
