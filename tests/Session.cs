@@ -41,7 +41,7 @@ public abstract class Session : IDisposable
 
 	protected static T Get<T> (string a_name)
 	{
-		return GameObject.Find (a_name).GetComponent<T> ();
+		return Player.Get<T> (a_name);
 	}
 
 	/// <summary>

@@ -111,7 +111,7 @@ public static class Player
 		}
 	}
 
-	static T Get<T> (string a_name)
+	public static T Get<T> (string a_name)
 	{
 		GameObject go = GameObject.Find (a_name);
 		T component = go == null ? default(T) : go.GetComponent<T> ();
