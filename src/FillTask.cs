@@ -112,7 +112,6 @@ public class FillTask
 					}
 				}
 				ExplorePosition (temp);
-				continue;
 			}
 		}
 
@@ -160,7 +159,6 @@ public class FillTask
 
 		private void QueueNewCoordToExplore (Coord nextPos)
 		{
-			Color temp = _task._maskData.GetColorAtCoord (nextPos);
 			if (!TextureComparator.AreSameColors (_task._workingData.GetColorAtCoord (nextPos), _task._colorToReplace))
 			{
 				return;
@@ -184,7 +182,7 @@ public class FillTask
 			{
 				if (_task._workersPool.Count < FillTask.THREAD_POOL_SIZE && _task._positionsToProcess.Count > 50)
 				{
-					FillWorker fw = new FillWorker (_task, nextPos);
+					new FillWorker (_task, nextPos);
 				}
 				else
 				{
