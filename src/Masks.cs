@@ -94,9 +94,9 @@ public struct BurnedData
     {
         // Init marks every zone and the whole body as fully unburned: share 1 in column 3 and 0
         // for each degree.
-        zones = new float[10, 4];
+        zones = new float[TextureManager.NB_ZONES, 4];
         all = new float[4];
-        for (int i = 0; i < 10; ++i)
+        for (int i = 0; i < TextureManager.NB_ZONES; ++i)
         {
             zones[i, 3] = 1.0f;
         }

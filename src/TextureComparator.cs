@@ -69,20 +69,20 @@ public class TextureComparator : MonoBehaviour
 
         // The order must follow EBodyParts and BodyPartsIndex, so zone index i means the same part
         // everywhere.
-        _zonesColor = new Color[10];
-        _zonesColor[0] = bodyColors.head;
-        _zonesColor[1] = bodyColors.neck;
-        _zonesColor[2] = bodyColors.hands;
-        _zonesColor[3] = bodyColors.forearms;
-        _zonesColor[4] = bodyColors.arms;
-        _zonesColor[5] = bodyColors.torso;
-        _zonesColor[6] = bodyColors.pelvis;
-        _zonesColor[7] = bodyColors.thigh;
-        _zonesColor[8] = bodyColors.calves;
-        _zonesColor[9] = bodyColors.foot;
+        _zonesColor = new Color[TextureManager.NB_ZONES];
+        _zonesColor[BodyPartsIndex.HEAD] = bodyColors.head;
+        _zonesColor[BodyPartsIndex.NECK] = bodyColors.neck;
+        _zonesColor[BodyPartsIndex.HANDS] = bodyColors.hands;
+        _zonesColor[BodyPartsIndex.FOREARMS] = bodyColors.forearms;
+        _zonesColor[BodyPartsIndex.ARMS] = bodyColors.arms;
+        _zonesColor[BodyPartsIndex.TORSO] = bodyColors.torso;
+        _zonesColor[BodyPartsIndex.PELVIS] = bodyColors.pelvis;
+        _zonesColor[BodyPartsIndex.THIGH] = bodyColors.thigh;
+        _zonesColor[BodyPartsIndex.CALVES] = bodyColors.calves;
+        _zonesColor[BodyPartsIndex.FOOT] = bodyColors.foot;
 
         // The order must follow EMask.
-        _masks = new Texture2D[4];
+        _masks = new Texture2D[TextureManager.NB_MASKS];
         _masks[0] = masks.babyFront;
         _masks[1] = masks.babyBack;
         _masks[2] = masks.guyFront;
@@ -340,25 +340,25 @@ public class TextureComparator : MonoBehaviour
     {
         switch (zone)
         {
-            case 0:
+            case BodyPartsIndex.HEAD:
                 return "TETE";
-            case 1:
+            case BodyPartsIndex.NECK:
                 return "COU";
-            case 2:
+            case BodyPartsIndex.HANDS:
                 return "MAINS";
-            case 3:
+            case BodyPartsIndex.FOREARMS:
                 return "AVANT-BRAS";
-            case 4:
+            case BodyPartsIndex.ARMS:
                 return "BRAS";
-            case 5:
+            case BodyPartsIndex.TORSO:
                 return "TORSE";
-            case 6:
+            case BodyPartsIndex.PELVIS:
                 return "PELVIS";
-            case 7:
+            case BodyPartsIndex.THIGH:
                 return "CUISSE";
-            case 8:
+            case BodyPartsIndex.CALVES:
                 return "MOLLET";
-            case 9:
+            case BodyPartsIndex.FOOT:
                 return "PIEDS";
             default:
                 return string.Empty;
