@@ -169,10 +169,10 @@ public class TextureComparator : MonoBehaviour
         // Process or SetMask replaces them before a queued comparison runs.
         TextureWorkingData painted = textureDatas;
         TextureWorkingData mask = maskDatas;
-            // Each call starts its own thread, and the lock in StartComparator runs the
-            // comparisons one at a time.
-            Thread treatmentThread = new Thread(() => StartComparator(painted, mask, a_isFaceAvant));
-            treatmentThread.Start();
+        // Each call starts its own thread, and the lock in StartComparator runs the
+        // comparisons one at a time.
+        Thread treatmentThread = new Thread(() => StartComparator(painted, mask, a_isFaceAvant));
+        treatmentThread.Start();
 
         return 1;
     }
