@@ -32,9 +32,9 @@ public class ResultCarvajal : MonoBehaviour
 	{
 		// Toggles only when the state actually changes, so the canvas rebuild is not forced
 		// needlessly.
-		bool alreadyActive = active && !gameObject.activeSelf;
-		bool alreadyDesactive = !active && gameObject.activeSelf;
-		if(alreadyActive || alreadyDesactive)
+		bool mustActivate = active && !gameObject.activeSelf;
+		bool mustDeactivate = !active && gameObject.activeSelf;
+		if(mustActivate || mustDeactivate)
 		{
 			gameObject.SetActive (active);
 			Canvas.ForceUpdateCanvases();
