@@ -51,7 +51,7 @@ public class Painter : EventTrigger
 	/// <summary>
 	/// Example: at 1080x1920 the width is 1080; at 1440x1920 it is 1440.
 	/// </summary>
-	protected int UiWidth {get { return Mathf.CeilToInt((float)UiHeight*(float)Screen.width/Screen.height ); } }
+	protected int UiWidth {get { return Mathf.CeilToInt((float)UiHeight*Screen.width/Screen.height ); } }
 	protected FillTask _fillTask;
 
 	public bool isFaceAvant;
@@ -242,7 +242,7 @@ public class Painter : EventTrigger
 			Coord interactCoord = new Coord(Mathf.RoundToInt(uvPos.x*_workingData.width), Mathf.RoundToInt(uvPos.y * _workingData.height));
 
 			Vector2 center = new Vector2 (interactCoord.x, interactCoord.y);
-			Vector2 test = new Vector2 (interactCoord.x, interactCoord.y);
+			Vector2 pixel = new Vector2 (interactCoord.x, interactCoord.y);
 			int pixelX = 0;
 			int pixelY = 0;
 			for(var i = -brushSize; i <= a_size; i++)
@@ -251,10 +251,10 @@ public class Painter : EventTrigger
 				{
 					pixelX = Mathf.Clamp(interactCoord.x + i, 0, _workingData.width-1);
 					pixelY = Mathf.Clamp(interactCoord.y + j, 0, _workingData.height-1);
-					test.x = pixelX;
-					test.y = pixelY;
+					pixel.x = pixelX;
+					pixel.y = pixelY;
 					// Keeps only pixels within a circle of radius size around the touch point.
-					if (Vector2.Distance(center, test) <= a_size)
+					if (Vector2.Distance(center, pixel) <= a_size)
 					{
 						_workingData.SetColorAtXY (pixelX,pixelY,a_color);
 					}
@@ -273,7 +273,7 @@ public class Painter : EventTrigger
 			uvPos.y = Mathf.InverseLerp (botLeftScreenPos.y, topRightScreenPos.y, touchPos.y);
 			Coord interactCoord = new Coord(Mathf.RoundToInt(uvPos.x*_workingData.width), Mathf.RoundToInt(uvPos.y * _workingData.height));
 
-			Color temp = _workingData.GetColorAtCoord (interactCoord);
+			Color colorToReplace = _workingData.GetColorAtCoord (interactCoord);
 			// With zones off, alpha 0 tells the fill to ignore mask colours.
 			Color zoneColor = Color.white;
 			if (zonesToggle.IsSelected)
@@ -285,10 +285,10 @@ public class Painter : EventTrigger
 			_fillTask.onFillComplete += OnFillComplete;
 			// Filling with the colour already under the touch would change nothing, so no task is
 			// run.
-			if (temp != a_color)
+			if (colorToReplace != a_color)
 			{
 				// Each worker writes into this array, and Update shows it while the fill runs.
-				_fillTask.Run (ref _workingData, _maskData, interactCoord, temp, currentColor, zoneColor);
+				_fillTask.Run (ref _workingData, _maskData, interactCoord, colorToReplace, currentColor, zoneColor);
 			}
 		}
 	}
