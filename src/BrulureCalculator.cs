@@ -9,8 +9,7 @@ public class BrulureCalculator : MonoBehaviour
     public BurnedData Calculate(BurnedTextureData frontTexture, BurnedTextureData backTexture, int age)
     {
         ratios = new Ratio (age);
-		BurnedData data;
-		data = new BurnedData ();
+		BurnedData data = new BurnedData ();
 		data.Init ();
 		float[] front;
 		float[] back;
@@ -26,7 +25,7 @@ public class BrulureCalculator : MonoBehaviour
         }
         for (int x = 0; x < data.all.GetLength (0); x++) {
             // Normalises by RatioTotal and rounds to four decimals: 0.123456 gives 0.1235.
-            data.all [x] = Mathf.RoundToInt(((float)((decimal)data.all [x] * 10000 / ratios.RatioTotal)))/10000f;
+            data.all [x] = Mathf.RoundToInt((float)((decimal)data.all [x] * 10000 / ratios.RatioTotal))/10000f;
         }
         return data;
     }

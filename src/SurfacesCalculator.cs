@@ -92,7 +92,7 @@ public class SurfacesCalculator
     internal float SurfaceBruleeTotaleCM2(BurnedData data)
     {
         // TotalBurned is a share between 0 and 1; a share of 0.2 on 1.81 m² gives 0.362 m².
-        return (data.TotalBurned) * SCTcm2;
+        return data.TotalBurned * SCTcm2;
     }
 
     internal float SurfaceBruleeTotaleM2(BurnedData data)

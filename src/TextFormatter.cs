@@ -17,7 +17,7 @@ public class TextFormatter {
 
     public static string GetFormatedDescription(Descriptor description)
     {
-        return (EscapeNonAlphaNumChars("<b>Description<b>"));
+        return EscapeNonAlphaNumChars("<b>Description<b>");
     }
 
     public static string EscapeNonAlphaNumChars(string toEscape)
@@ -27,7 +27,7 @@ public class TextFormatter {
         foreach (string s in EscapeEnumerator(toEscape))
             returnString += s;
 
-        return (returnString);
+        return returnString;
     }
 
     private static IEnumerable EscapeEnumerator(string a_s)
