@@ -211,12 +211,12 @@ public class AppManager : MonoBehaviour
 		_isKid = IsKid;
 	}
 
-	protected void OnSettingsChanged (int i)
+	protected void OnSettingsChanged (int a_value)
 	{
 		new Thread(textureManager.CallCalculator).Start();
 	}
 
-	protected void OnParklandModified(float i){
+	protected void OnParklandModified(float a_value){
 		new Thread(textureManager.CallCalculator).Start();
 	}
 
