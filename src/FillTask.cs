@@ -97,12 +97,12 @@ public class FillTask
 			ExplorePosition (a_center);
 			while (_shouldRun)
 			{
-				Coord temp;
+				Coord position;
 				lock (_task._positionsToProcess)
 				{
 					if (_task._positionsToProcess.Count > 0)
 					{
-						temp = _task._positionsToProcess.Dequeue ();
+						position = _task._positionsToProcess.Dequeue ();
 					}
 					else
 					{
@@ -111,7 +111,7 @@ public class FillTask
 						break;
 					}
 				}
-				ExplorePosition (temp);
+				ExplorePosition (position);
 			}
 		}
 

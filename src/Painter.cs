@@ -360,13 +360,13 @@ public class Painter : EventTrigger
 			_previousStates.RemoveFirst();
 		}
 		// Assumes the texture is PaintTexWidth by PaintTexHeight.
-		Color[] temp = new Color[PaintTexWidth * PaintTexHeight];
+		Color[] state = new Color[PaintTexWidth * PaintTexHeight];
 		Color[] lastColors = _paintedTexture.GetPixels ();
 
 		for (int i = 0; i < lastColors.Length; ++i)
 		{
-			temp [i] = lastColors [i]; //We don't want any refence to the last colors. Smart eraser don't work without it
+			state [i] = lastColors [i]; //We don't want any refence to the last colors. Smart eraser don't work without it
 		}
-		_previousStates.AddLast(temp);
+		_previousStates.AddLast(state);
 	}
 }

@@ -18,14 +18,14 @@ public class ResultCarvajal : MonoBehaviour
 	{
 		// Example: 1.5 m² total and 0.3 m² burned give 3000 + 1500 = 4500; half in the first 8
 		// hours is 281 per hour, half over the next 16 is about 141 per hour.
-		float temp = 2000 * SCTm2 + 5000 * SCBm2;
+		float totalVolume = 2000 * SCTm2 + 5000 * SCBm2;
 
-		float tempH0H8 = temp / 2 / 8;
-		float tempH8H24 = temp / 2 / 16;
+		float hourlyH0H8 = totalVolume / 2 / 8;
+		float hourlyH8H24 = totalVolume / 2 / 16;
 
-		h0_h8.text = tempH0H8.ToString ("#,0", AppRuntimeDatas.NumberFormat);
-		h8_h24.text = tempH8H24.ToString ("#,0", AppRuntimeDatas.NumberFormat);
-		total.text = temp.ToString ("#,0", AppRuntimeDatas.NumberFormat);
+		h0_h8.text = hourlyH0H8.ToString ("#,0", AppRuntimeDatas.NumberFormat);
+		h8_h24.text = hourlyH8H24.ToString ("#,0", AppRuntimeDatas.NumberFormat);
+		total.text = totalVolume.ToString ("#,0", AppRuntimeDatas.NumberFormat);
 	}
 
 	public void Active(bool active)

@@ -17,12 +17,12 @@ public class ResultParkland : MonoBehaviour
 		float roundedRatio =  Mathf.Round(burnedRatio*1000)/10;
 		// Example: factor 4, 70 kg, 12.3 % gives 3444; 107.6 per hour over the first 8 hours, 53.8
 		// over the next 16.
-		float temp = parkland * weight * roundedRatio;
-		float tempH0H8 = temp / 2 / 8;
-		float tempH8H24 = temp / 2 / 16;
+		float totalVolume = parkland * weight * roundedRatio;
+		float hourlyH0H8 = totalVolume / 2 / 8;
+		float hourlyH8H24 = totalVolume / 2 / 16;
 
-		h0_h8.text = tempH0H8.ToString ("#,0", AppRuntimeDatas.NumberFormat);
-		h8_h24.text = tempH8H24.ToString ("#,0", AppRuntimeDatas.NumberFormat);
-		total.text = temp.ToString ("#,0", AppRuntimeDatas.NumberFormat);
+		h0_h8.text = hourlyH0H8.ToString ("#,0", AppRuntimeDatas.NumberFormat);
+		h8_h24.text = hourlyH8H24.ToString ("#,0", AppRuntimeDatas.NumberFormat);
+		total.text = totalVolume.ToString ("#,0", AppRuntimeDatas.NumberFormat);
 	}
 }
