@@ -8,11 +8,6 @@ public class CustomFloatSlider: MonoBehaviour
 	public InputField inputField;
 	internal FloatCallback onValueChanged;
 
-	/// <summary>
-	/// When set, the next slider event is skipped once and the flag cleared.
-	/// </summary>
-	private bool textHasChanged;
-
 	private float _value;
 	internal float Value { get { return _value;} }
 
@@ -26,22 +21,18 @@ public class CustomFloatSlider: MonoBehaviour
 
 	public void OnValueChanged (float value)
 	{
-		if (!textHasChanged) {
-			// Steps up to the next 0.1 multiple above the value: 2.34 gives 2.4, and 2.4 stays 2.4.
-			_value = RoundTo (slider.value, 0.1f);
-			if (!inputField.text.Equals (Value.ToString ()))
-			{
-				// A one-character value such as "3" shows no decimal; longer values show one.
-				if(_value.ToString().Length < 2){
-					SetText (Value.ToString ("#,0"));
-				}else{
-					SetText (Value.ToString ("#,0.0"));
-				}
+		// Steps up to the next 0.1 multiple above the value: 2.34 gives 2.4, and 2.4 stays 2.4.
+		_value = RoundTo (slider.value, 0.1f);
+		if (!inputField.text.Equals (Value.ToString ()))
+		{
+			// A one-character value such as "3" shows no decimal; longer values show one.
+			if(_value.ToString().Length < 2){
+				SetText (Value.ToString ("#,0"));
+			}else{
+				SetText (Value.ToString ("#,0.0"));
 			}
-			UpdateValue ();
-		} else {
-			textHasChanged = false;
 		}
+		UpdateValue ();
 	}
 
 	protected void UpdateValue ()

@@ -52,8 +52,6 @@ public class TextureComparator : MonoBehaviour
     int[,] _nbPixelsZones;
     int[] _nbPixelsAll;
 
-    bool _isFaceAvant;
-
     Color firstDegree;
     Color secondDegree;
     Color thirdDegree;
@@ -162,7 +160,6 @@ public class TextureComparator : MonoBehaviour
             Debug.LogError("Mask hasn't been setted. Can't process texture comparator.");
             return 0;
         }
-        _isFaceAvant = a_isFaceAvant;
         // Painted pixels are read on the calling thread before the worker starts.
         textureDatas.color = a_paintedTexture.GetPixels();
         // The thread keeps its own copies of the painting, the mask and the face, since a later
